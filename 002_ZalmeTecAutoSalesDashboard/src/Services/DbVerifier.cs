@@ -16,8 +16,8 @@ namespace ZalmeTec.AutoSalesDashboard.Services
             get
             {
                 var startupFolder = AppDomain.CurrentDomain.GetAssemblies()
-                    .Where(assembly => assembly.CodeBase.ToLower().EndsWith(".exe"))
-                    .Select(assembly => Path.GetDirectoryName(assembly.CodeBase.ToLower().Replace("file:///", ""))).FirstOrDefault();
+                    .Where(assembly => assembly.Location.ToLower().EndsWith(".exe"))
+                    .Select(assembly => Path.GetDirectoryName(assembly.Location)).FirstOrDefault();
 
                 // Falls back to the AppDomain base directory when no .exe assembly is loaded.
                 if (string.IsNullOrEmpty(startupFolder))

@@ -8,7 +8,7 @@ using IGExtensions.Framework;
 using ZalmeTec.AutoSalesDashboard.Assets.Resources;
 using ZalmeTec.AutoSalesDashboard.Models;
 using ZalmeTec.AutoSalesDashboard.Services;
-using Transaction = AutoSalesDashboard.Models.Transaction;
+using Transaction = ZalmeTec.AutoSalesDashboard.Models.Transaction;
 
 namespace ZalmeTec.AutoSalesDashboard.ViewModels
 {
@@ -34,6 +34,7 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
         private bool _isTransactionsLoaded;
         private bool _isReportDataLoaded;
         private bool _isDealersLoaded;
+        private bool _isReportDataRequested;
 
         private IEnumerable<string> _mapElementStateNames;
         private IEnumerable<string> _mapElementRegionNames;
@@ -386,23 +387,24 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
         }
 
         /// <summary>
-        /// A request made while a report load is running is dropped, not queued, so the report can
-        /// reflect an earlier selection.
+        /// A request made while a report load is running is kept, and GetReportCompleted loads it
+        /// when the running load ends, so the report ends on the latest selection.
         /// </summary>
         private void RefreshReportData()
         {
-            if (!_workerReportData.IsBusy)
+            if (_workerReportData.IsBusy)
             {
-                // Dealer-level refreshes do not show the busy indicator.
-                if (_filterByType != FilterType.ByDealership)
-                {
-                    IsBusy = true;
-                }
-                // Once IsBusy is cleared for the first time, later report loads set it again but
-                // never clear it, because the completion check stays true only after IsBusy was
-                // set.
-                _workerReportData.RunWorkerAsync();
+                _isReportDataRequested = true;
+                return;
             }
+            // Dealer-level refreshes do not show the busy indicator.
+            if (_filterByType != FilterType.ByDealership)
+            {
+                IsBusy = true;
+            }
+            // Every completed report load clears IsBusy again, once dealers and transactions have
+            // loaded too.
+            _workerReportData.RunWorkerAsync();
         }
 
         private void GetTransactionsCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -521,6 +523,14 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
         /// </summary>
         private void GetReportCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A selection made while this load ran is loaded now, and this older result is dropped.
+            if (_isReportDataRequested)
+            {
+                _isReportDataRequested = false;
+                RefreshReportData();
+                return;
+            }
+
             // do not process result if no data was found or error was raised 
             if (e.Error != null)
             {
