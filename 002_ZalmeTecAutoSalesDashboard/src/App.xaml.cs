@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace ZalmeTec.AutoSalesDashboard
+{
+    public partial class App : Application
+    {
+    }
+}

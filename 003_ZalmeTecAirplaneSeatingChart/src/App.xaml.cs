@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace ZalmeTec.AirplaneSeatingChart
+{
+    public partial class App : Application
+    {
+    }
+}
