@@ -392,19 +392,21 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
         /// </summary>
         private void RefreshReportData()
         {
-            if (_workerReportData.IsBusy)
+            if (!_workerReportData.IsBusy)
+            {
+                // Dealer-level refreshes do not show the busy indicator.
+                if (_filterByType != FilterType.ByDealership)
+                {
+                    IsBusy = true;
+                }
+                // Every completed report load clears IsBusy again, once dealers and transactions
+                // have loaded too.
+                _workerReportData.RunWorkerAsync();
+            }
+            else
             {
                 _isReportDataRequested = true;
-                return;
             }
-            // Dealer-level refreshes do not show the busy indicator.
-            if (_filterByType != FilterType.ByDealership)
-            {
-                IsBusy = true;
-            }
-            // Every completed report load clears IsBusy again, once dealers and transactions have
-            // loaded too.
-            _workerReportData.RunWorkerAsync();
         }
 
         private void GetTransactionsCompleted(object sender, RunWorkerCompletedEventArgs e)
