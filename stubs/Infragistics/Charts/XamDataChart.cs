@@ -34,8 +34,7 @@ namespace Infragistics.Controls.Charts
 
     public class CategoryXAxis : Axis
     {
-        public static readonly DependencyProperty ItemsSourceProperty =
-            DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(CategoryXAxis));
+        public static readonly DependencyProperty ItemsSourceProperty = Series.ItemsSourceProperty.AddOwner(typeof(CategoryXAxis));
 
         public IEnumerable ItemsSource
         {
