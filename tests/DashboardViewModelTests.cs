@@ -174,6 +174,28 @@ namespace ZalmeTec.Tests
         }
 
         [Fact]
+        public void AFailedLoadStillClearsBusy()
+        {
+            SynchronizationContext.SetSynchronizationContext(Loop);
+            var db = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoSales.db");
+            File.Move(db, db + ".away");
+            try
+            {
+                var vm = new DashboardViewModel();
+                // Dealers, transactions and the report each fail and report back once.
+                for (var i = 0; i < 3; i++)
+                {
+                    Loop.Next()();
+                }
+                Assert.False(vm.IsBusy);
+            }
+            finally
+            {
+                File.Move(db + ".away", db);
+            }
+        }
+
+        [Fact]
         public void DbVerifierRejectsAMissingFileNamingItsPath()
         {
             var error = Assert.Throws<Exception>(() =>

@@ -17,9 +17,10 @@ namespace ZalmeTec.AutoSalesDashboard.Services
             {
                 var startupFolder = AppDomain.CurrentDomain.GetAssemblies()
                     .Where(assembly => assembly.Location.ToLower().EndsWith(".exe"))
-                    .Select(assembly => Path.GetDirectoryName(assembly.Location)).FirstOrDefault();
+                    .Select(assembly => Path.GetDirectoryName(assembly.Location) + Path.DirectorySeparatorChar).FirstOrDefault();
 
-                // Falls back to the AppDomain base directory when no .exe assembly is loaded.
+                // Ends with a separator, as the AppDomain base directory it falls back to when no .exe
+                // assembly is loaded, so the file name that follows the placeholder joins it.
                 if (string.IsNullOrEmpty(startupFolder))
                 {
                     startupFolder = AppDomain.CurrentDomain.BaseDirectory;

@@ -71,8 +71,8 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
             _isTransactionsLoaded = false;
             _isReportDataLoaded = false;
 
-            // Starts busy; cleared only after dealers, transactions and report data have each
-            // loaded successfully.
+            // Starts busy; cleared after dealers, transactions and report data have each loaded,
+            // or when a report load fails.
             IsBusy = true;
 
             _breadCrumbs = new ObservableCollection<BreadCrumbViewModel>
@@ -537,6 +537,8 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
             if (e.Error != null)
             {
                 DebugManager.LogError("DashboardViewModel Error occurred in GetReportCompleted \n" + e.Error);
+                // A failed load ends the wait too, so the indicator does not stay and block a retry.
+                IsBusy = false;
                 return;
             }
 

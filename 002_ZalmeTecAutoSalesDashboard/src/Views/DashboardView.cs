@@ -286,7 +286,7 @@ namespace ZalmeTec.AutoSalesDashboard.Views
                     label = AppStrings.Last_12_Months;
                     break;
                 case ReportPeriod.YearToDate:
-                    label = AppStrings.Last_Year;
+                    label = AppStrings.Year_To_Date;
                     break;
                 case ReportPeriod.Quarter:
                     label = AppStrings.Last_Quarter;
@@ -327,6 +327,9 @@ namespace ZalmeTec.AutoSalesDashboard.Views
             if (_vm.Dealers == null)
                 return;
 
+            // Loaded and the Dealers change can each run this more than once: the symbols are
+            // replaced, not added again.
+            xamMap.Layers["symbolsLayer"].Elements.Clear();
             foreach (var dealer in _vm.Dealers)
             {
                 // The projection takes x as longitude and y as latitude.

@@ -434,5 +434,11 @@ namespace ZalmeTec.AutoSalesDashboard.Assets.Resources {
                 return ResourceManager.GetString("Volume", resourceCulture);
             }
         }
+        
+        public static string Year_To_Date {
+            get {
+                return ResourceManager.GetString("Year_To_Date", resourceCulture);
+            }
+        }
     }
 }
