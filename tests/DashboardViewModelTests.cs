@@ -124,7 +124,7 @@ namespace ZalmeTec.Tests
             Assert.Equal(dealer.Id, vm.BreadCrumbs.Last().Value);
             AssertReport(vm, d => d.Id == dealer.Id);
 
-            Select(v => v.BreadCrumClicked(v.BreadCrumbs[0]));
+            Select(v => v.BreadCrumbClicked(v.BreadCrumbs[0]));
             Assert.Equal(new[] { "All Regions" }, Crumbs(vm));
             AssertReport(vm, d => true);
         }

@@ -23,7 +23,7 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
         /// Three separate workers load dealers, report data and transactions independently; IsBusy
         /// clears only when all three have completed once.
         /// </summary>
-        private readonly BackgroundWorker _workerDelalers;
+        private readonly BackgroundWorker _workerDealers;
         private readonly BackgroundWorker _workerReportData;
         private readonly BackgroundWorker _workerTransactions;
 
@@ -80,11 +80,11 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
                 new BreadCrumbViewModel(null, AppStrings.All_Regions)
             };
 
-            _workerDelalers = new BackgroundWorker();
+            _workerDealers = new BackgroundWorker();
             _workerReportData = new BackgroundWorker();
             _workerTransactions = new BackgroundWorker();
 
-            _workerDelalers.DoWork += (o, args) =>
+            _workerDealers.DoWork += (o, args) =>
             {
                 args.Result = AutoSalesService.GetDealers();
             };
@@ -103,14 +103,14 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
             };
 
 
-            _workerDelalers.RunWorkerCompleted += GetDealersCompleted;
+            _workerDealers.RunWorkerCompleted += GetDealersCompleted;
             _workerReportData.RunWorkerCompleted += GetReportCompleted;
             _workerTransactions.RunWorkerCompleted += GetTransactionsCompleted;
 
 
             // Both loads start here; report data goes through RefreshReportData so the same busy
             // handling applies.
-            _workerDelalers.RunWorkerAsync();
+            _workerDealers.RunWorkerAsync();
             _workerTransactions.RunWorkerAsync();
 
             RefreshReportData();
@@ -370,7 +370,7 @@ namespace ZalmeTec.AutoSalesDashboard.ViewModels
         /// The crumb's position doubles as its filter level: index 0 maps to FilterType 0, 1 to the
         /// next value, and so on, so crumb depth must match the FilterType order.
         /// </summary>
-        public void BreadCrumClicked(BreadCrumbViewModel bc)
+        public void BreadCrumbClicked(BreadCrumbViewModel bc)
         {
             var index = BreadCrumbs.IndexOf(bc);
             // Clicking the last crumb, or one not in the list, does nothing.

@@ -183,7 +183,7 @@ namespace ZalmeTec.AutoSalesDashboard.Views
             // The index is read after the view model handles the click. Index 1 is a region, 2 a
             // state and 3 a dealer. Index 0, or a crumb no longer in the list, falls through to
             // the full-map view.
-            _vm.BreadCrumClicked(breadCrumb);
+            _vm.BreadCrumbClicked(breadCrumb);
             MapElement element;
             switch (_vm.BreadCrumbs.IndexOf(breadCrumb))
             {
