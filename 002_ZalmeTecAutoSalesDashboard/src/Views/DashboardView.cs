@@ -17,7 +17,7 @@ namespace ZalmeTec.AutoSalesDashboard.Views
 {
     public partial class DashboardView : Page
     {
-        #region Filelds
+        #region Fields
 
         private readonly DashboardViewModel _vm;
 
@@ -71,17 +71,17 @@ namespace ZalmeTec.AutoSalesDashboard.Views
 
         #endregion
 
-        #region EventArgs
+        #region Event Handlers
 
         private void MapLayerImported(object sender, MapLayerImportEventArgs e)
         {
-            var mapLayers = sender as MapLayer;
+            var mapLayer = sender as MapLayer;
             // The Imported event is raised at several stages. Only the End stage has the layer's
             // elements and WorldRect ready.
-            if (e.Action != MapLayerImportAction.End || mapLayers == null)
+            if (e.Action != MapLayerImportAction.End || mapLayer == null)
                 return;
 
-            switch (mapLayers.Name)
+            switch (mapLayer.Name)
             {
                 case "statesLayer":
                     //scale the map window and world rect 
@@ -90,10 +90,10 @@ namespace ZalmeTec.AutoSalesDashboard.Views
                     xamMap.Layers["symbolsLayer"].WorldRect = xamMap.WorldRect;
                     // The view model receives the element names only after import, since they come
                     // from the shape data.
-                    _vm.RegisterMapStatesElements(mapLayers.Elements.Select(x => x.Name));
+                    _vm.RegisterMapStatesElements(mapLayer.Elements.Select(x => x.Name));
                     break;
                 case "regionsLayer":
-                    _vm.RegisterMapRegionElements(mapLayers.Elements.Select(x => x.Name));
+                    _vm.RegisterMapRegionElements(mapLayer.Elements.Select(x => x.Name));
                     break;
             }
         }
@@ -124,9 +124,9 @@ namespace ZalmeTec.AutoSalesDashboard.Views
 
                     foreach (var dealer in _vm.Dealers)
                     {
-                        var dealers = xamMap.Layers["symbolsLayer"].Elements[dealer.Id].FirstOrDefault(); ;
-                        if (dealers != null)
-                            dealers.Visibility = dealer.State == e.Element.Name ? Visibility.Visible : Visibility.Collapsed;
+                        var symbol = xamMap.Layers["symbolsLayer"].Elements[dealer.Id].FirstOrDefault();
+                        if (symbol != null)
+                            symbol.Visibility = dealer.State == e.Element.Name ? Visibility.Visible : Visibility.Collapsed;
                     }
                     break;
                 case "regionsLayer":
@@ -141,9 +141,9 @@ namespace ZalmeTec.AutoSalesDashboard.Views
 
                     foreach (var dealer in _vm.Dealers)
                     {
-                        var dealers = xamMap.Layers["symbolsLayer"].Elements[dealer.Id].FirstOrDefault();
-                        if (dealers != null)
-                            dealers.Visibility = dealer.Region == e.Element.Name ? Visibility.Visible : Visibility.Collapsed;
+                        var symbol = xamMap.Layers["symbolsLayer"].Elements[dealer.Id].FirstOrDefault();
+                        if (symbol != null)
+                            symbol.Visibility = dealer.Region == e.Element.Name ? Visibility.Visible : Visibility.Collapsed;
                     }
                     break;
                 default:
@@ -211,9 +211,9 @@ namespace ZalmeTec.AutoSalesDashboard.Views
                 xamMap.WindowRect = xamMap.WorldRect;
                 foreach (var dealer in _vm.Dealers)
                 {
-                    var dealers = xamMap.Layers["symbolsLayer"].Elements[dealer.Id].FirstOrDefault(); ;
-                    if (dealers != null)
-                        dealers.Visibility = Visibility.Visible;
+                    var symbol = xamMap.Layers["symbolsLayer"].Elements[dealer.Id].FirstOrDefault();
+                    if (symbol != null)
+                        symbol.Visibility = Visibility.Visible;
                 }
             }
         }
