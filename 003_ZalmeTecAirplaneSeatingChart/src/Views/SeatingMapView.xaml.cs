@@ -46,8 +46,7 @@ namespace ZalmeTec.AirplaneSeatingChart.Views
         /// <returns>A string showing data context used to navigate to this page.</returns>
         public override string GetNavigationContext()
         {
-            var navContext = base.GetNavigationContext();
-            return navContext;
+            return base.GetNavigationContext();
         }
 
         /// <summary>
@@ -130,7 +129,7 @@ namespace ZalmeTec.AirplaneSeatingChart.Views
             object sender,
             Infragistics.Controls.Maps.MapElementClickEventArgs e)
         {
-            if (((MapLayer)e.Element.Layer).Name == "Seats_pol")
+            if (e.Element.Layer.Name == "Seats_pol")
             {
                 _vm.SelectElement(e.Element.Name);
             }
@@ -140,7 +139,7 @@ namespace ZalmeTec.AirplaneSeatingChart.Views
             object sender,
             Infragistics.Controls.Maps.MapElementHoverEventArgs e)
         {
-            if (((MapLayer)e.Element.Layer).Name == "Seats_pol")
+            if (e.Element.Layer.Name == "Seats_pol")
             {
                 _vm.HoverElement(e.Element.Name);
                 
@@ -158,7 +157,7 @@ namespace ZalmeTec.AirplaneSeatingChart.Views
             object sender,
             Infragistics.Controls.Maps.MapElementHoverEventArgs e)
         {
-            if (((MapLayer)e.Element.Layer).Name == "Seats_pol")
+            if (e.Element.Layer.Name == "Seats_pol")
             {
                 _vm.UnhoverElement();
             }
